@@ -8,15 +8,23 @@ public class MainMenuAnim : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Called by SplashController when the menu panel opens; nothing happens here yet.
+	/// Called by SplashController when the menu panel opens; toggles the EasyTween of every item.
 	/// </summary>
 	public void MainMenuOpenAnim()
 	{
-	
+		ToggleItems();
 	}
 
 	public void MainMenuCloseAnim()
 	{
+		ToggleItems();
+	}
 
+	void ToggleItems()
+	{
+		for(int i = 0; i < MainMenuItems.Length; i++)
+		{
+			MainMenuItems[i].GetComponent<EasyTween>().OpenCloseObjectAnimation();
+		}
 	}
 }
