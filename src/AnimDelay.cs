@@ -7,6 +7,7 @@ public class AnimDelay : MonoBehaviour
   	// Use this for initialization
 	void Start ()
 	{
+		StartCoroutine("StartAnim");
 	}
 	
 	// Update is called once per frame

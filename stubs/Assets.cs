@@ -44,7 +44,7 @@ namespace UnityEngine.Advertisements
 	public static class Advertisement
 	{
 		public static bool isSupported => true;
-		public static bool isInitialized { get; private set; }
+		public static bool isInitialized { get; internal set; }
 		public static string gameId { get; private set; }
 
 		public static void Initialize(string gameId, bool testMode)
