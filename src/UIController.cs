@@ -64,6 +64,8 @@ public class UIController : MonoBehaviour {
 
 		if (bartrue)
 		{
+			AsyncProgress.text = (int)(async.progress*100) + "%";
+			AsyncImage.fillAmount = async.progress;
 		}
 		
 		// Return calls Btn_LevelStart on every press, whatever panel is showing.

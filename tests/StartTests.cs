@@ -7,8 +7,8 @@ public class StartTests
 	[Fact]
 	public void The_game_opens_on_the_main_menu_after_the_splash_and_the_loading_screen()
 	{
-		Scenes.Register();
-		Host.Start();
+		GameManager.MenuScreen = string.Empty;
+		Play.Load(0);
 		Host.Run(22.5f);
 		Assert.Equal("1-Menu", SceneManager.GetActiveScene().name);
 		Assert.False(GameObject.Find("Play"));
