@@ -85,6 +85,7 @@ public class GameManager : MonoBehaviour
 		UC = uicontroller;
 		
 		EnemiesToKill = LevelEnemies;
+		EnemiesKilled = 0;
 		
 		
 		UC.Txt_Chapter.text = Txt_Chapter;
