@@ -156,7 +156,7 @@ namespace UnityEngine
 				return;
 			foreach (var b in o.components.OfType<MonoBehaviour>().ToArray())
 			{
-				if (o.activeInHierarchy && !b.live && !b.destroyed)
+				if (o.activeInHierarchy && !b.live)
 				{
 					b.live = true;
 					if (!b.awake) { b.awake = true; Send(b, "Awake"); }
