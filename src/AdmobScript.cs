@@ -35,7 +35,10 @@ public class AdmobScript : MonoBehaviour
     private void RequestInterstitial()
     {
         String interstitialid = "ca-app-pub-0000000000000000/0000000000";
-        interstitial = new InterstitialAd(interstitialid);
+        if (interstitial != null)
+        {
+            interstitial.Destroy();
+        }
         interstitial = new InterstitialAd(interstitialid);
 
         AdRequest request = new AdRequest.Builder().Build();

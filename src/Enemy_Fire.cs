@@ -30,10 +30,6 @@ public class Enemy_Fire : MonoBehaviour {
 	
 	public void Shoot()
 	{
-		// Forw is taken before LookAt turns the enemy, so the ray follows the facing from before
-		// this shot.
-		Vector3 Forw = Origin.transform.TransformDirection(Vector3.forward);
-		
 		if(Companion != null)
 		{
 			// With a companion present, each shot aims at the companion or the player with equal
@@ -51,6 +47,8 @@ public class Enemy_Fire : MonoBehaviour {
 		{
 			transform.LookAt(Player.transform);
 		}
+
+		Vector3 Forw = Origin.transform.TransformDirection(Vector3.forward);
 
 		if(Muzzle != null)
 		{

@@ -26,7 +26,7 @@ public class Stealth_Offset : MonoBehaviour {
 	
 	void OnTriggerExit(Collider col)
 	{
-		if(col.gameObject.tag == "Player" && GameManager.IsCrouch == true)
+		if(col.gameObject.tag == "Player")
 		{
 			GameManager.Txt_Sneak(false);
 			GameManager.StealthButton(false);

@@ -173,6 +173,7 @@ public class UIController : MonoBehaviour {
 
 	public void Btn_LevelSelect()
 	{
+		Time.timeScale = 1.0f;
 		bartrue = true;
 		Level_Load.SetActive(true);
 		

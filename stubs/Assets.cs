@@ -36,6 +36,8 @@ namespace GoogleMobileAds.Api
 			loaded = false;
 			Console.WriteLine("Interstitial shown: " + adUnitId);
 		}
+
+		public void Destroy() => loaded = false;
 	}
 }
 

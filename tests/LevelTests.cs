@@ -195,11 +195,11 @@ public class LevelTests
 	}
 
 	[Theory]
-	[InlineData("Restart", "Level_3", "GameManager", 1)]
-	[InlineData("Next", "1-Menu", "LevelSelectPanel", 1)]
-	[InlineData("Level select", "1-Menu", "LevelSelectPanel", 0)]
-	[InlineData("Main menu", "1-Menu", "GameLoadingPanel", 1)]
-	public void After_level_buttons_show_the_load_and_open_their_scene(string button, string scene, string panel, float timeScale)
+	[InlineData("Restart", "Level_3", "GameManager")]
+	[InlineData("Next", "1-Menu", "LevelSelectPanel")]
+	[InlineData("Level select", "1-Menu", "LevelSelectPanel")]
+	[InlineData("Main menu", "1-Menu", "GameLoadingPanel")]
+	public void After_level_buttons_show_the_load_and_open_their_scene(string button, string scene, string panel)
 	{
 		Load(3);
 		UI.Level_Complete.SetActive(true);
@@ -211,7 +211,7 @@ public class LevelTests
 		Host.Run(0.05f);
 		Assert.Equal(scene, SceneManager.GetActiveScene().name);
 		Assert.True(Obj(panel).activeSelf);
-		Assert.Equal(timeScale, Time.timeScale);
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	[Fact]

@@ -192,7 +192,7 @@ public class WorldTests
 	}
 
 	[Fact]
-	public void An_enemy_shot_along_its_old_facing_puts_a_bullet_on_the_player_only()
+	public void An_enemy_shot_at_its_target_puts_a_bullet_on_the_player_only()
 	{
 		Level(1);
 		GameManager._Companion = null;
@@ -209,11 +209,7 @@ public class WorldTests
 
 		MoveTo(Player, 5);
 		enemy.Shoot();
-		Assert.True(muzzle.activeSelf);
-		Assert.Equal(0, Bullets());
-		Assert.Equal(1, enemy.transform.TransformDirection(Vector3.forward).x, 3);
-		enemy.Shoot();
-		Assert.True(sound.isPlaying);
+		Assert.True(muzzle.activeSelf && sound.isPlaying);
 		Assert.Equal(1, Bullets());
 		Assert.Equal(4.5f, Host.Objects.Last(o => o.name == "Bullet").transform.position.x, 3);
 
