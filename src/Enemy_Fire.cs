@@ -48,7 +48,7 @@ public class Enemy_Fire : MonoBehaviour {
 			transform.LookAt(Player.transform);
 		}
 
-		Vector3 Forw = Origin.transform.TransformDirection(Vector3.forward);
+		Vector3 Forw = Origin.TransformDirection(Vector3.forward);
 
 		if(Muzzle != null)
 		{
@@ -57,7 +57,7 @@ public class Enemy_Fire : MonoBehaviour {
 			
 			// Reaches 10 units. A bullet spawns only when the hit object is tagged Player or
 			// CompanionAI.
-			if(Physics.Raycast(Origin.transform.position,Forw, out R_Hit, 10))
+			if(Physics.Raycast(Origin.position,Forw, out R_Hit, 10))
 			{
 				if(R_Hit.collider.gameObject.tag == "Player" || R_Hit.collider.gameObject.tag == "CompanionAI")
 				{

@@ -42,7 +42,7 @@ public class SplashController : MonoBehaviour
         // Find is called twice; a ChartboostTimer object is removed only if present.
         if (GameObject.Find("ChartboostTimer") != null)
 		{
-			Destroy (GameObject.Find ("ChartboostTimer").gameObject);
+			Destroy (GameObject.Find ("ChartboostTimer"));
 
 		}
                 // Panels swap right as the fade reverses, about eleven seconds after enable.
@@ -58,7 +58,7 @@ public class SplashController : MonoBehaviour
         yield return new WaitForSeconds(2);
         if (GameObject.Find("ChartboostTimer") != null)
         {
-            Destroy(GameObject.Find("ChartboostTimer").gameObject);
+            Destroy(GameObject.Find("ChartboostTimer"));
 
         }
         FadeObject.GetComponent<EasyTween>().OpenCloseObjectAnimation();
