@@ -34,8 +34,7 @@ public class CutSceneStory : MonoBehaviour {
 
 		for(int i = 0;i<current_text.Length;i++)
 		{
-			char ch = current_text[i];
-			txt.text += ch;
+			txt.text += current_text[i];
 			yield return new WaitForSeconds(0.05f);
 		}
 

@@ -40,8 +40,7 @@ public class In_Game_Instructions : MonoBehaviour {
 
 		for(int i = 0;i<current_text.Length;i++)
 		{
-			char ch = current_text[i];
-			txt.text += ch;
+			txt.text += current_text[i];
 			yield return new WaitForSeconds(0.05f);
 		}
 
