@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class Privacy_Policy : MonoBehaviour
 {
-	public Privacy_Policy ()
-	{
-	}
-
 	public void Policy_Btn ()
 	{
 		// Opens the policy page in the system browser.
