@@ -229,7 +229,7 @@ public class GameManager : MonoBehaviour
 		Current_Car_Rigidbody.isKinematic = false;
 		Player.SetActive(false);
 		Check_Car_Speed = true;
-		Player.transform.localEulerAngles = new Vector3(0, 0, 0);
+		Player.transform.localEulerAngles = Vector3.zero;
 		
 		FadeFromBlack(UC.FadeImage);
 		
